@@ -175,7 +175,7 @@ namespace game {
 			// Collection levels are numbered after the 50 normal ones, so 51 is taken away to
 			// count finished ones. Example: the furthest at 53 and the last level not done gives
 			// "2/..".
-			complete_ce_text.GetComponent<Text> ().text = ((CProfileManager.getProperty("level" + collect_levels.Count + "_medal") > 0) ? max_collect_count - 50 : max_collect_count - 51) + "/" + collect_levels.Count;
+			complete_ce_text.GetComponent<Text> ().text = ((CProfileManager.getProperty("level" + total_levels + "_medal") > 0) ? max_collect_count - 50 : max_collect_count - 51) + "/" + collect_levels.Count;
 			anh_count_text.text = CProfileManager.getProperty("all_anh_parts")+"/ 20";
 
 			finger.transform.position = standard_current_level.transform.position;
@@ -246,7 +246,7 @@ namespace game {
 		IEnumerator showPath(List<GameObject> points, int from, int to, float full_time) {
 			print("SHOW  from:" + from + "  to:" + to);
 			// Rejects empty or reversed ranges before the division by (to - from) below.
-			if(to <= from || to > points.Count || from < 0)
+			if(to <= from || to >= points.Count || from < 0)
 				yield break;
 			
 			for(int i = from; i < points.Count; ++i) {
@@ -258,8 +258,6 @@ namespace game {
 			for(int i = from; i <= to; ++i) {
 				if(full_time >= 0)
 					yield return new WaitForSeconds(show_time);
-				// When "to" equals points.Count this index is one past the end, because the loop
-				// runs up to and including "to".
 				points[i].SetActive(true);
 			}
 		}
@@ -546,6 +544,7 @@ namespace game {
 				CSceneManager.Instance.moveToScene ("MG_Race_" + (level_number%100).ToString(), false);
 			}
 			else {
+				GameController.Current_level_number = level_number;
 				CSceneManager.Instance.moveToScene (_selected_level.gameObject.name, false);
 			}
 		}
