@@ -9,7 +9,7 @@ namespace example
     /// controllers, a road, a few level objects with stages, workers coming through an AddWorker,
     /// and a hero, a wife and a knight.
     /// </summary>
-    static class LevelScene
+    public static class LevelScene
     {
         static readonly string[] base_resources = { "food", "wood", "gold", "mana" };
 

@@ -9,7 +9,7 @@ namespace example
     /// The map scene that TmpMapScene runs: 50 normal levels, 20 collection levels from 51, the
     /// mini games, bonus levels, both paths at 5 points a level, and the map's texts and buttons.
     /// </summary>
-    static class MapScene
+    public static class MapScene
     {
         public const int standard_count = 50;
         public const int collect_count = 20;
