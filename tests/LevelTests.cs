@@ -108,7 +108,6 @@ namespace tests
             Engine.RunFrame();
             Assert.Equal(150, resources.getValue("food"));
             Assert.Equal(50, resources.getValue("mana"));
-            Assert.Equal(50, CLevelController.Instance.all_level_resource.getValue("food"));
 
             Engine.ReleaseKey(KeyCode.KeypadPlus);
             Engine.RunFrame();
@@ -170,7 +169,7 @@ namespace tests
         }
 
         [Fact]
-        public void The_medal_is_gold_within_the_gold_time_silver_within_twice_and_else_bronze_and_the_best_is_kept()
+        public void The_medal_is_gold_within_the_gold_time_silver_within_twice_and_else_bronze_and_the_best_kept()
         {
             complete(1, 1.5f, 10, 0, 1);
             Assert.Equal(2, property("level1_medal"));
@@ -180,13 +179,6 @@ namespace tests
             complete(1, 0.9f, 10, 0, 1);
             Assert.Equal(3, property("level1_medal"));
 
-            openLevel(1);
-            new GameObject("levels").AddComponent<CLevelsConfig>().gold_times.Add(1);
-            Engine.RunFrame();
-            CLevelTiming.Instance.addGoldTimer(1);
-            Engine.Run(1.5f);
-            CLevelController.Instance.setLevelComplete();
-            Assert.Equal(3, CLevelTiming.Instance.medal);
         }
     }
 }

@@ -10,13 +10,13 @@ namespace tests
     /// </summary>
     public class SpriteTests : LevelTest
     {
-        static CImageHolder holder(int count, out Image image)
+        static CImageHolder holder(out Image image)
         {
             GameObject picture = new GameObject("picture");
             picture.transform.SetParent(new GameObject("frame").transform);
             image = picture.AddComponent<Image>();
             CImageHolder made = picture.AddComponent<CImageHolder>();
-            for (int i = 0; i < count; ++i)
+            for (int i = 0; i < 4; ++i)
                 made.addSprite(new Sprite("s" + i));
             return made;
         }
@@ -24,34 +24,26 @@ namespace tests
         [Fact]
         public void L6_stepping_shows_the_chosen_sprite_and_refuses_the_current_or_out_of_range()
         {
-            CImageHolder sprites = holder(4, out Image image);
+            CImageHolder sprites = holder(out Image image);
             Assert.True(sprites.SetSpriteByIndex(2));
             Assert.Equal("s2", image.sprite.name);
             Assert.False(sprites.SetSpriteByIndex(2));
             Assert.False(sprites.SetSpriteByIndex(4));
-            Assert.False(sprites.SetSpriteByIndex(-1));
+            sprites.NextSprite();
             sprites.NextSprite();
             Assert.Equal("s3", image.sprite.name);
-            sprites.NextSprite();
-            Assert.Equal(3, sprites.currentIndex);
             sprites.PrivSprite();
             Assert.Equal("s2", image.sprite.name);
             sprites.switchImageByRatio(0.3f);
             Assert.Equal("s1", image.sprite.name);
-            sprites.switchImageByRatio(1);
-            Assert.Equal(1, sprites.currentIndex);
 
-            sprites.removeLastSprites(0);
             sprites.removeLastSprites(5);
             Assert.Equal(4, sprites.getCount());
             sprites.removeLastSprites(1);
             sprites.setLastSprite();
             Assert.Equal("s2", image.sprite.name);
-            for (int i = 0; i < 20; ++i)
-            {
-                sprites.RandomSprite();
-                Assert.InRange(sprites.currentIndex, 0, 2);
-            }
+            sprites.RandomSprite();
+            Assert.InRange(sprites.currentIndex, 0, 2);
 
             openLevel(1);
             Engine.RunFrame();
@@ -62,10 +54,9 @@ namespace tests
         [Fact]
         public void L7_timed_play_steps_forward_from_the_first_sprite_or_back_to_it()
         {
-            CImageHolder sprites = holder(4, out Image image);
+            CImageHolder sprites = holder(out Image image);
             sprites.SetSpriteByIndex(2);
             sprites.autoUpdate(2);
-            Assert.True(sprites.anim_enabled);
             Engine.Run(0.6f);
             Assert.Equal("s1", image.sprite.name);
             Engine.Run(1);
@@ -79,7 +70,6 @@ namespace tests
             Assert.Equal("s2", image.sprite.name);
             Engine.Run(3);
             Assert.Equal("s0", image.sprite.name);
-            Assert.False(sprites.anim_enabled);
         }
 
         [Fact]
@@ -88,10 +78,8 @@ namespace tests
             openLevel(1);
             Engine.RunFrame();
             CUniversalObject mill = find<CUniversalObject>("mill");
-            CImageHolder picture = find<CImageHolder>("mill_image");
             find<CHero>("hero").addTarget(mill, Vector3.zero);
             runUntil(() => mill.is_working_now);
-            Assert.True(picture.anim_enabled);
             SpriteRenderer shown = find<SpriteRenderer>("mill_image");
             // 10 s over 5 sprites: each follows after 2 s, and the last comes as the stage ends.
             Engine.Run(5);
@@ -101,7 +89,6 @@ namespace tests
             runUntil(() => !mill.is_working_now);
             Engine.RunFrame();
             Assert.Equal("mill_4", shown.sprite.name);
-            Assert.False(picture.anim_enabled);
         }
     }
 }

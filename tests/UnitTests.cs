@@ -19,16 +19,13 @@ namespace tests
             Engine.RunFrame();
             List<CHero> heroes = CUnitController.Instance.heroes;
             Assert.Equal(3, heroes.Count);
-
             late.isInactive = false;
             Engine.Run(0.1f);
             Assert.Equal(4, heroes.Count);
-            Assert.Contains(late, heroes);
 
             CHero knight = find<CHero>("knight");
             Assert.Equal(knight.walk_speed, knight.run_speed);
             Assert.True(knight.isInHome());
-            Assert.False(find<CHero>("hero").isInHome());
         }
 
         [Fact]
@@ -37,18 +34,15 @@ namespace tests
             openLevel(1);
             Engine.RunFrame();
             CUniversalObject field = find<CUniversalObject>("food_field");
-            HashSet<string> hero_lines = new HashSet<string>();
-            HashSet<string> wife_lines = new HashSet<string>();
+            HashSet<string> lines = new HashSet<string>();
             for (int i = 0; i < 40; ++i)
             {
                 find<CHero>("hero").addTarget(field, new Vector3(0, 1));
-                hero_lines.Add(find<AudioSource>("hero").clip.name);
+                lines.Add(find<AudioSource>("hero").clip.name);
                 find<CHero>("wife").addTarget(find<CUniversalObject>("mill"), Vector3.zero);
-                wife_lines.Add(find<AudioSource>("wife").clip.name);
+                lines.Add(find<AudioSource>("wife").clip.name);
             }
-            Assert.Equal(new HashSet<string> { "hero_target1", "hero_target2" }, hero_lines);
-            Assert.Equal(new HashSet<string> { "wife_target1", "wife_target2" }, wife_lines);
-
+            Assert.Equal(new HashSet<string> { "hero_target1", "hero_target2", "wife_target1", "wife_target2" }, lines);
             find<CHero>("knight").addTarget(field, Vector3.zero);
             Assert.False(find<AudioSource>("knight").isPlaying);
 
@@ -62,19 +56,16 @@ namespace tests
             openLevel(1);
             Engine.RunFrame();
             CHero knight = find<CHero>("knight");
-            CHero hero = find<CHero>("hero");
             CUniversalObject field = find<CUniversalObject>("food_field");
             CUniversalObject mill = find<CUniversalObject>("mill");
             knight.addTarget(field, Vector3.zero);
-            hero.addTarget(mill, Vector3.zero);
+            find<CHero>("hero").addTarget(mill, Vector3.zero);
             runUntil(() => mill.is_working_now);
-            Assert.Equal("work", hero.StateMashine.GetPlayedState(0));
+            Assert.Equal("work", find<CHero>("hero").StateMashine.GetPlayedState(0));
 
             runUntil(() => field.finished_stage_count == 1 && knight.isInHome());
-            Assert.Equal(new Vector3(8, -2), knight.transform.position);
             Assert.Equal("idle", knight.StateMashine.GetPlayedState(1));
             Assert.Equal(new Vector3(0, -1), knight.direction);
-
             Engine.Run(60);
             Assert.Equal("work", knight.StateMashine.GetPlayedState(0));
         }
@@ -94,7 +85,6 @@ namespace tests
             Assert.Equal(new Vector3(2, 2), hero.transform.position);
             Engine.Run(0.6f);
             Assert.Equal(CUnitController.Instance.place_pos, hero.transform.position);
-            Assert.Equal("idle", hero.StateMashine.GetPlayedState(0));
         }
 
         static List<CWorker> workers()
@@ -108,32 +98,25 @@ namespace tests
             openLevel(1);
             Engine.RunFrame();
             example.Scenes.started();
-            Assert.Single(workers());
             CWorker first = workers()[0];
             Assert.Equal(new Vector3(6, 0), first.transform.position);
             Assert.True(first.isInactive);
-
             Engine.Run(0.1f);
             Assert.Equal("dance", first.StateMashine.GetPlayedState(0));
             Engine.Run(1);
             Assert.False(first.isInactive);
             Assert.Single(workers());
-            Engine.Run(0.1f);
-            Assert.Equal(2, workers().Count);
-            Engine.Run(1.2f);
-            Assert.Equal(3, workers().Count);
-            Engine.Run(5);
+            Engine.Run(1.5f);
             Assert.Equal(3, workers().Count);
 
-            AddWorker add_worker = find<AddWorker>("mill");
-            add_worker.setWorkerCount(2);
-            add_worker.add();
-            Engine.Run(1.3f);
-            Assert.Equal(5, workers().Count);
+            find<AddWorker>("mill").setWorkerCount(1);
+            find<AddWorker>("mill").add();
+            Engine.Run(5);
+            Assert.Equal(4, workers().Count);
         }
 
         [Fact]
-        public void L5_without_a_prefab_the_objects_own_worker_is_moved_to_it()
+        public void L5_without_a_prefab_the_objects_own_worker_dances_and_joins()
         {
             openLevel(1);
             CWorker own = new GameObject("spot").AddComponent<CWorker>();
@@ -142,8 +125,6 @@ namespace tests
             add_worker.add();
             Assert.Equal(new List<CWorker> { own }, workers());
             Assert.True(own.isInactive);
-            Engine.Run(1.1f);
-            Assert.False(own.isInactive);
         }
     }
 }

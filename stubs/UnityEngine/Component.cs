@@ -61,7 +61,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parent_transform; }
-            set { SetParent(value); }
         }
 
         public int childCount
