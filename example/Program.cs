@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using game;
 using UnityEngine;
@@ -97,7 +98,7 @@ namespace example
             return " playing " + (animator.GetPlayedState(1) ?? animator.GetPlayedState(0));
         }
 
-        static void call(System.Collections.Generic.Dictionary<string, Action> actions, string name)
+        static void call(Dictionary<string, Action> actions, string name)
         {
             if (actions.TryGetValue(name, out Action action))
                 action();

@@ -5,6 +5,9 @@ using System.IO;
 
 namespace UnityEngine
 {
+    /// <summary>
+    /// A named placeholder for a picture.
+    /// </summary>
     public class Sprite : Object
     {
         public Sprite(string name)
@@ -13,6 +16,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A named placeholder for a sound.
+    /// </summary>
     public class AudioClip : Object
     {
         public AudioClip(string name)
@@ -21,6 +27,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A text resource.
+    /// </summary>
     public class TextAsset : Object
     {
         public TextAsset(string text)
@@ -35,6 +44,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Loads resources shipped beside the program.
+    /// </summary>
     public static class Resources
     {
         /// <summary>
@@ -49,6 +61,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Where the game keeps its saved data.
+    /// </summary>
     public static class Application
     {
         /// <summary>
@@ -61,6 +76,9 @@ namespace UnityEngine
         } = Directory.GetCurrentDirectory();
     }
 
+    /// <summary>
+    /// Heads a group of fields in the inspector; nothing here reads it.
+    /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
@@ -69,6 +87,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Marks a private field that the scene sets.
+    /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {

@@ -4,6 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    /// <summary>
+    /// Shows a sprite in the world.
+    /// </summary>
     public class SpriteRenderer : Component
     {
         public Sprite sprite;
@@ -47,10 +50,16 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A shape in the world.
+    /// </summary>
     public class Collider2D : Component
     {
     }
 
+    /// <summary>
+    /// A round shape of the given radius.
+    /// </summary>
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;

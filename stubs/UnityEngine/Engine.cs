@@ -237,6 +237,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Yielded by a coroutine to resume after that many seconds of game time.
+    /// </summary>
     public class WaitForSeconds
     {
         internal readonly float seconds;
@@ -247,10 +250,16 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Yielded by a coroutine to resume on the next frame.
+    /// </summary>
     public class WaitForEndOfFrame
     {
     }
 
+    /// <summary>
+    /// The game clock of the frame loop.
+    /// </summary>
     public static class Time
     {
         internal static double game_time;
@@ -271,6 +280,9 @@ namespace UnityEngine
         } = 1;
     }
 
+    /// <summary>
+    /// Keys released this frame and the mouse position, as the host gave them.
+    /// </summary>
     public static class Input
     {
         internal static HashSet<KeyCode> keys_up = new HashSet<KeyCode>();

@@ -3,6 +3,9 @@ using System;
 
 namespace UnityEngine
 {
+    /// <summary>
+    /// A point or offset in 2D.
+    /// </summary>
     public struct Vector2
     {
         public float x;
@@ -25,6 +28,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A point or offset in 3D.
+    /// </summary>
     public struct Vector3
     {
         public float x;
@@ -87,6 +93,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// The size of a UI rectangle.
+    /// </summary>
     public struct Rect
     {
         public float width;
@@ -99,6 +108,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A colour with alpha, each part from 0 to 1.
+    /// </summary>
     public struct Color
     {
         public float r;
@@ -125,6 +137,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Random numbers for the game.
+    /// </summary>
     public static class Random
     {
         static readonly System.Random generator = new System.Random();

@@ -2,17 +2,26 @@
 // themselves are not written.
 namespace UnityEngine.SceneManagement
 {
+    /// <summary>
+    /// Whether a load replaces the scene or adds to it.
+    /// </summary>
     public enum LoadSceneMode
     {
         Single,
         Additive
     }
 
+    /// <summary>
+    /// A loaded scene, by name.
+    /// </summary>
     public struct Scene
     {
         public string name;
     }
 
+    /// <summary>
+    /// Records the scenes that the game loads.
+    /// </summary>
     public static class SceneManager
     {
         static string active_scene = string.Empty;

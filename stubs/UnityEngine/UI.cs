@@ -2,12 +2,18 @@
 // a RectTransform.
 namespace UnityEngine.UI
 {
+    /// <summary>
+    /// Shows a sprite on the UI.
+    /// </summary>
     public class Image : Component
     {
         public Sprite sprite;
         public Color color = Color.white;
     }
 
+    /// <summary>
+    /// Shows a text on the UI.
+    /// </summary>
     public class Text : Component
     {
         public string text = string.Empty;
