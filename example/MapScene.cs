@@ -29,7 +29,7 @@ namespace example
             Scenes.map_scene = map;
 
             map.map = Scenes.make("map", null, Vector3.zero);
-            map.map.AddComponent<RectTransform>().sizeDelta = new Vector2(3000, 2000);
+            Scenes.image(map.map, "map").GetComponent<RectTransform>().sizeDelta = new Vector2(3000, 2000);
             map.map_positions = new List<Vector2> { new Vector2(-889, 500), new Vector2(-1300, 800), new Vector2(-1700, 1100), new Vector2(-2100, 1500) };
             map.gold_icon = icons("gold");
             map.silver_icon = icons("silver");

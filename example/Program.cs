@@ -87,6 +87,15 @@ namespace example
             }
         }
 
+        static Vector3 place(Component shown)
+        {
+            // The map pans by its anchored position, as UI panels do.
+            RectTransform rect = shown.transform as RectTransform;
+            if (rect && (rect.anchoredPosition.x != 0 || rect.anchoredPosition.y != 0))
+                return (Vector3)rect.anchoredPosition;
+            return shown.transform.position;
+        }
+
         /// <summary>
         /// The animation that a unit's Animator plays, as the screen would show it.
         /// </summary>
@@ -128,7 +137,7 @@ namespace example
                 if (shown is Text text)
                     Console.WriteLine("  " + shown.name + ": \"" + text.text.Replace("\n", " / ") + "\"");
                 else if (shown is Image image && image.sprite)
-                    Console.WriteLine("  " + shown.name + ": " + image.sprite.name + " at " + shown.transform.position);
+                    Console.WriteLine("  " + shown.name + ": " + image.sprite.name + " at " + place(shown));
                 else if (shown is SpriteRenderer sprite && sprite.sprite)
                     Console.WriteLine("  " + shown.name + ": " + sprite.sprite.name + " at " + shown.transform.position + playing(shown));
             }

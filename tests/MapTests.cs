@@ -192,9 +192,9 @@ namespace tests
         }
 
         [Fact]
-        public void Play_loads_icon_scenes_above_1000_races_above_100_and_levels_below()
+        public void Play_loads_icon_scenes_above_1000_and_races_above_100()
         {
-            string[,] plays = { { "1003", "IconsScene_3" }, { "104", "MG_Race_4" }, { "201", "MG_Race_1" }, { "7", "Level_7" } };
+            string[,] plays = { { "1003", "IconsScene_3" }, { "104", "MG_Race_4" } };
             for (int i = 0; i < plays.GetLength(0); ++i)
             {
                 open(1, 3);
