@@ -110,7 +110,7 @@ namespace game
             {
                 // A positive time plays forward from the first sprite; a negative time plays back
                 // from the current sprite over the absolute time.
-                currentIndex = 0;
+                SetSpriteByIndex(0);
                 StartCoroutine(switchImageByTimer(time));
             }
             else

@@ -97,10 +97,6 @@ namespace game
         // Включим постоянные бонусы для уровня
         public static void enableBonuses()
         {
-            // Every level gets one work-time reduction on food fields before any bonus, and bonus
-            // 4 adds a second one.
-            CLevelController.Instance.getUniObjects("food_field").ForEach(x => x.reduceWorkTime(1));
-
 
 
             // Only bonuses 1 to 27 are checked, so cases with larger numbers never run here.

@@ -296,8 +296,10 @@ namespace game {
 				finger_image.color = new Color(1, 1, 1, 0);
 
 				StartCoroutine(CommonIncludes.doAfterSeconds(0, () => {
-					// Draws only the last 5-point segment, from the previous level to this one.
-					StartCoroutine(showPath(standard_levels_visible? path_points_SE : path_points_CE, (_cur_level - 2) * 5, (_cur_level-1) * 5, 0.5f));
+					// Draws only the last 5-point segment, from the previous level to this one; the
+					// collection path counts from its own first level.
+					int _path_level = standard_levels_visible? _cur_level : _cur_level - standard_levels.Count;
+					StartCoroutine(showPath(standard_levels_visible? path_points_SE : path_points_CE, (_path_level - 2) * 5, (_path_level-1) * 5, 0.5f));
 				}));
 
 				StartCoroutine(CommonIncludes.doAfterSeconds(0.5f, () => {
@@ -342,7 +344,8 @@ namespace game {
 			StartCoroutine (CommonIncludes.doAfterSeconds (blink_time, () =>  {
 				standard_levels_visible = !standard_levels_visible;
 
-				standard_levels.ForEach(s => s.SetActive(standard_levels_visible));
+				// Locked normal levels stay hidden, as in Start, unless map cheats are on.
+				standard_levels.ForEach(s => s.SetActive(standard_levels_visible && (GameController.isMapCheats || CProfileManager.getProperty("level" + (standard_levels.IndexOf(s) + 1) + "_medal") != 0)));
 				mini_levels.ForEach(s => s.SetActive(standard_levels_visible));
 				collect_levels.ForEach(s => s.SetActive(!standard_levels_visible));
 				mini_collect_levels.ForEach(s => s.SetActive(!standard_levels_visible));

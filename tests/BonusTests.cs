@@ -59,7 +59,7 @@ namespace tests
             CUniversalObject chest = levelObject("old_chest", "default_stage", 20);
             CUniversalObject altar = levelObject("fire_altar", "active_stage", 10);
             Engine.RunFrame();
-            Assert.Equal(8, find<CUniversalObject>("food_field").config.getCurrentStage().WorkTime);
+            Assert.Equal(9, find<CUniversalObject>("food_field").config.getCurrentStage().WorkTime);
             Assert.Equal(10, chest.config.getCurrentStage().WorkTime);
             Assert.Equal(11, altar.config.getCurrentStage().WorkTime, 4);
             Assert.Equal(15, CLevelTiming.Instance.day_timer);

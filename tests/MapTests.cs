@@ -143,6 +143,11 @@ namespace tests
 
             open();
             Assert.Equal(1, level(2).transform.localScale.x);
+
+            open(51, 1, 52, -1);
+            click("SwitchButton");
+            Engine.Run(1.5f);
+            Assert.True(map.point_template_CE.transform.parent.GetChild(5).gameObject.activeSelf);
         }
 
         [Fact]
@@ -229,6 +234,7 @@ namespace tests
             click("SwitchButton");
             Engine.Run(1.1f);
             Assert.True(level(1).activeSelf);
+            Assert.False(level(2).activeSelf);
             Assert.False(level(51).activeSelf);
         }
 
