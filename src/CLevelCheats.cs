@@ -13,11 +13,9 @@ namespace game
         // Use this for initialization
         void Start()
         {
-            bool isGamePlayCheats = GameController.isGamePlayCheats;
-
             // Removed unless cheats are on, but kept when the levels config is absent, so scenes
             // opened alone still have the keys.
-            if (!isGamePlayCheats && CLevelsConfig.Instance)
+            if (!GameController.isGamePlayCheats && CLevelsConfig.Instance)
                 Destroy(this);
         }
 
@@ -26,10 +24,8 @@ namespace game
         {
             for(int i = 0; i < cheatsResources.Length; ++i)
             {
-                Sprite sprite = cheatsResources[i];
-                // 48 is the code of the "0" key, so index 0 maps to key 1; more than nine
-                // resources run past the number keys.
-                if (Input.GetKeyUp((KeyCode)((i + 1) + 48)))
+                // Index 0 maps to key 1; more than nine resources run past the number keys.
+                if (Input.GetKeyUp(KeyCode.Alpha1 + i))
                 {
                     CLevelController.Instance.AddResource(new ResourceList(cheatsResources[i], 50));
                 }
