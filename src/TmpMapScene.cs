@@ -232,7 +232,7 @@ namespace game {
 			_template.SetActive (false);
 			holder.Add(_template);
 			for (int i = 1; i < graf.points.Count; ++i) {
-				GameObject inst = GameObject.Instantiate (_template, _template.transform.parent) as GameObject;
+				GameObject inst = GameObject.Instantiate (_template, _template.transform.parent);
 				inst.transform.position = graf.points [i];
 				holder.Add(inst);
 			}
@@ -351,8 +351,6 @@ namespace game {
 				mini_collect_levels.ForEach(s => s.SetActive(!standard_levels_visible));
 
 				updateMapPosition();
-
-				string switch_text = standard_levels_visible ? TextReplaceController.getTextByKey("CollectionLevels") : TextReplaceController.getTextByKey("NormalLevels");
 
 				collect_levels_tutor.SetActive(false);
 
