@@ -210,10 +210,10 @@ namespace game
         public void addProgress(string _name, int _count)
         {
             // Unknown names are ignored, so a call with a name not in the list adds nothing.
-            SingleAward resourceAward = awards.Find(a => a.name == _name);
-            if (resourceAward != null)
+            SingleAward award = awards.Find(a => a.name == _name);
+            if (award != null)
             {
-                resourceAward.count += _count;
+                award.count += _count;
             }
         }
 
