@@ -5,7 +5,7 @@ using Xunit;
 namespace tests
 {
     /// <summary>
-    /// L10 and L11: speed bonuses, and the bonuses that change a level when it starts.
+    /// Speed bonuses, and the bonuses that change a level when it starts.
     /// </summary>
     public class BonusTests : LevelTest
     {
@@ -23,7 +23,7 @@ namespace tests
         }
 
         [Fact]
-        public void L10_a_speed_bonus_adds_a_tenth_for_its_people_type_and_takes_a_tenth_from_its_enemy()
+        public void A_speed_bonus_adds_a_tenth_for_its_people_type_and_takes_a_tenth_from_its_enemy()
         {
             (int, E_PEOPLE_TYPE)[] people = { (10, E_PEOPLE_TYPE.E_ALL), (1, E_PEOPLE_TYPE.E_WIFE), (2, E_PEOPLE_TYPE.E_HERO), (3, E_PEOPLE_TYPE.E_DOG), (20, E_PEOPLE_TYPE.E_MERCENARY), (21, E_PEOPLE_TYPE.E_KNIGHT) };
             foreach ((int bonus, E_PEOPLE_TYPE type) in people)
@@ -52,7 +52,7 @@ namespace tests
         }
 
         [Fact]
-        public void L11_work_time_bonuses_change_the_levels_objects_when_it_starts()
+        public void Work_time_bonuses_change_the_levels_objects_when_it_starts()
         {
             unlock(4, 23, 24, 25);
             openLevel(1);

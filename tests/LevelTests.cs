@@ -7,7 +7,7 @@ using Xunit;
 namespace tests
 {
     /// <summary>
-    /// L9, L12 to L14: awards, developer keys, level settings and the level's completion.
+    /// Awards, developer keys, level settings and the level's completion.
     /// </summary>
     public class LevelTests : LevelTest
     {
@@ -29,7 +29,7 @@ namespace tests
         }
 
         [Fact]
-        public void L9_completing_a_level_saves_its_awards_into_the_profile()
+        public void Completing_a_level_saves_its_awards_into_the_profile()
         {
             CProfileManager.saveProfile();
             openLevel(1);
@@ -98,7 +98,7 @@ namespace tests
         }
 
         [Fact]
-        public void L12_developer_keys_add_resources_change_the_speed_and_complete_the_level()
+        public void Developer_keys_add_resources_change_the_speed_and_complete_the_level()
         {
             openLevel(1);
             Engine.RunFrame();
@@ -140,7 +140,7 @@ namespace tests
         }
 
         [Fact]
-        public void L13_the_config_enabled_last_is_the_instance_and_gold_time_comes_from_the_levels_config()
+        public void The_config_enabled_last_is_the_instance_and_gold_time_comes_from_the_levels_config()
         {
             openLevel(2);
             CLevelConfig last = new GameObject("other").AddComponent<CLevelConfig>();
@@ -151,7 +151,7 @@ namespace tests
         }
 
         [Fact]
-        public void L14_completion_keeps_medal_best_total_and_time_unlocks_the_next_level_and_the_map_shows_it()
+        public void Completion_keeps_medal_best_total_and_time_unlocks_the_next_level_and_the_map_shows_it()
         {
             complete(5, 2, 40);
             Assert.Equal(3, property("level5_medal"));

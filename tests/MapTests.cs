@@ -6,7 +6,7 @@ using Xunit;
 namespace tests
 {
     /// <summary>
-    /// M1 to M8: the map scene that the example builds, run by TmpMapScene.
+    /// The map scene that the example builds, run by TmpMapScene.
     /// </summary>
     public class MapTests : EngineTest
     {
@@ -67,7 +67,7 @@ namespace tests
         }
 
         [Fact]
-        public void M1_a_fresh_map_unlocks_the_first_levels_and_shows_the_first_as_current()
+        public void A_fresh_map_unlocks_the_first_levels_and_shows_the_first_as_current()
         {
             CSoundManager.sound_volume = 0.5f;
             open();
@@ -126,7 +126,7 @@ namespace tests
         }
 
         [Fact]
-        public void M2_a_levels_first_visit_draws_its_path_then_grows_its_button_once()
+        public void A_levels_first_visit_draws_its_path_then_grows_its_button_once()
         {
             open(1, 3, 2, -1);
             Assert.Equal(0, level(2).transform.localScale.x);
@@ -151,7 +151,7 @@ namespace tests
         }
 
         [Fact]
-        public void M3_an_unlocked_mini_game_and_bonus_level_get_their_aura_and_tutor_once()
+        public void An_unlocked_mini_game_and_bonus_level_get_their_aura_and_tutor_once()
         {
             open(6, 1, 4, 1);
             Assert.True(level(101).transform.GetChild(0).gameObject.activeSelf);
@@ -182,7 +182,7 @@ namespace tests
         }
 
         [Fact]
-        public void M4_a_first_click_selects_a_level_and_a_second_plays_it_after_a_due_cartoon()
+        public void A_first_click_selects_a_level_and_a_second_plays_it_after_a_due_cartoon()
         {
             open();
             click("Level_1");
@@ -211,7 +211,7 @@ namespace tests
         }
 
         [Fact]
-        public void M5_the_switch_fades_the_panel_and_shows_the_other_set_halfway()
+        public void The_switch_fades_the_panel_and_shows_the_other_set_halfway()
         {
             open();
             click("SwitchButton");
@@ -239,7 +239,7 @@ namespace tests
         }
 
         [Fact]
-        public void M6_the_bubble_names_the_other_set_or_the_level_and_its_puzzle_piece()
+        public void The_bubble_names_the_other_set_or_the_level_and_its_puzzle_piece()
         {
             open();
             example.Scenes.hovers["SwitchButton"]();
@@ -258,7 +258,7 @@ namespace tests
         }
 
         [Fact]
-        public void M7_hover_zones_and_dragging_pan_the_map_within_its_borders()
+        public void Hover_zones_and_dragging_pan_the_map_within_its_borders()
         {
             won(1, 5);
             open(6, -1);
@@ -308,7 +308,7 @@ namespace tests
         }
 
         [Fact]
-        public void M8_a_scene_button_plays_the_click_and_loads_its_scene()
+        public void A_scene_button_plays_the_click_and_loads_its_scene()
         {
             open();
             click("MainMenu");

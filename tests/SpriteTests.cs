@@ -6,7 +6,7 @@ using Xunit;
 namespace tests
 {
     /// <summary>
-    /// L6 to L8: CImageHolder's stepping, timed play and building progress.
+    /// CImageHolder's stepping, timed play and building progress.
     /// </summary>
     public class SpriteTests : LevelTest
     {
@@ -22,7 +22,7 @@ namespace tests
         }
 
         [Fact]
-        public void L6_stepping_shows_the_chosen_sprite_and_refuses_the_current_or_out_of_range()
+        public void Stepping_shows_the_chosen_sprite_and_refuses_the_current_or_out_of_range()
         {
             CImageHolder sprites = holder(out Image image);
             Assert.True(sprites.SetSpriteByIndex(2));
@@ -52,7 +52,7 @@ namespace tests
         }
 
         [Fact]
-        public void L7_timed_play_steps_forward_from_the_first_sprite_or_back_to_it()
+        public void Timed_play_steps_forward_from_the_first_sprite_or_back_to_it()
         {
             CImageHolder sprites = holder(out Image image);
             sprites.SetSpriteByIndex(2);
@@ -73,7 +73,7 @@ namespace tests
         }
 
         [Fact]
-        public void L8_a_building_steps_through_its_sprites_while_a_worker_works_there()
+        public void A_building_steps_through_its_sprites_while_a_worker_works_there()
         {
             openLevel(1);
             Engine.RunFrame();

@@ -6,12 +6,12 @@ using Xunit;
 namespace tests
 {
     /// <summary>
-    /// L1 to L5: heroes, guards and workers in a level.
+    /// Heroes, guards and workers in a level.
     /// </summary>
     public class UnitTests : LevelTest
     {
         [Fact]
-        public void L1_a_hero_joins_once_on_its_first_active_frame_and_a_guard_walks_from_its_spawn()
+        public void A_hero_joins_once_on_its_first_active_frame_and_a_guard_walks_from_its_spawn()
         {
             openLevel(1);
             CHero late = new GameObject("late").AddComponent<CHero>();
@@ -29,7 +29,7 @@ namespace tests
         }
 
         [Fact]
-        public void L2_a_new_target_sends_the_hero_and_plays_one_of_its_voice_lines()
+        public void A_new_target_sends_the_hero_and_plays_one_of_its_voice_lines()
         {
             openLevel(1);
             Engine.RunFrame();
@@ -51,7 +51,7 @@ namespace tests
         }
 
         [Fact]
-        public void L3_a_guard_back_home_stands_idle_facing_down_and_never_rests_while_a_hero_works()
+        public void A_guard_back_home_stands_idle_facing_down_and_never_rests_while_a_hero_works()
         {
             openLevel(1);
             Engine.RunFrame();
@@ -71,7 +71,7 @@ namespace tests
         }
 
         [Fact]
-        public void L4_a_hero_is_teleported_home_when_the_road_back_is_dangerous()
+        public void A_hero_is_teleported_home_when_the_road_back_is_dangerous()
         {
             openLevel(1);
             Engine.RunFrame();
@@ -93,7 +93,7 @@ namespace tests
         }
 
         [Fact]
-        public void L5_workers_arrive_one_by_one_on_the_waypoint_and_dance_before_they_join()
+        public void Workers_arrive_one_by_one_on_the_waypoint_and_dance_before_they_join()
         {
             openLevel(1);
             Engine.RunFrame();
@@ -116,7 +116,7 @@ namespace tests
         }
 
         [Fact]
-        public void L5_without_a_prefab_the_objects_own_worker_dances_and_joins()
+        public void Without_a_prefab_the_objects_own_worker_dances_and_joins()
         {
             openLevel(1);
             CWorker own = new GameObject("spot").AddComponent<CWorker>();
